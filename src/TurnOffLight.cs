@@ -138,7 +138,9 @@ public class TurnOffLight : MonoBehaviour {
 	}
 
 	public void nextScene() {
-		// Has no effect while mStartFlash is true, since the flash branch is checked first.
+		// Has no effect while the flash runs: mCount belongs to the flash until it reloads.
+		if (mStartFlash)
+			return;
 		mCount = 100;
 	}
 
