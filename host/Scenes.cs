@@ -11,6 +11,7 @@ public static class Scenes
     public static void Register()
     {
         SceneManager.Register("El_1", El_1);
+        SceneManager.Register("Floor", Floor);
     }
 
     private static GameObject Obj(string name, float x = 0, float z = 0)
@@ -140,4 +141,44 @@ public static class Scenes
         manage.mControlPlayer = control;
     }
 
+    /// <summary>The floor: the player at the origin faces the elevator (z 5 to 7); the picture hangs at x -4.</summary>
+    public static void Floor()
+    {
+        Message();
+        Light[] lights = Lights(5, 0.2f);
+        GameObject control = Obj("MangerControl");
+        TurnOffLight turn = control.AddComponent<TurnOffLight>();
+        turn.mLight_1 = lights[0];
+        turn.mLight_2 = lights[1];
+        turn.mLight_3 = lights[2];
+        turn.mLight_4 = lights[3];
+        turn.mLight_5 = lights[4];
+        turn.mTempGhost = Obj("Ghost", 0, -30);
+        Obj("GhostMesh", 0, -30).AddComponent<MeshRenderer>().transform.SetParent(turn.mTempGhost.transform);
+        turn.positionGhost = Obj("GhostPoint", -3, 1).transform;
+        turn.mChooseFloor = Add<ChooseFloor>("ChooseFloor");
+        turn.mChooseFloor.mNameScene = "El_1";
+        turn.mMSoundBg = Add<ManageSoundBg>("SoundBg");
+
+        PictureCry picture = control.AddComponent<PictureCry>();
+        GameObject frame = Obj("Picture", -4, 0);
+        frame.layer = 8;
+        frame.AddComponent<Collider>();
+        picture.mLayerMask.value = 1 << 8;
+        picture.mBlood = Obj("Blood", -4, 0).transform;
+        picture.mSkull = Add<MeshRenderer>("Skull", -4, 0).transform;
+
+        GameObject player = Player();
+        player.AddComponent<dead>().clipdie = new AudioClip("die", 2);
+
+        MoveForward zombie = Add<MoveForward>("Girlscout_T", 0, 6);
+        zombie.gameObject.AddComponent<Animator>();
+        zombie.gameObject.AddComponent<AudioSource>();
+        zombie.gameObject.AddComponent<Collider>();
+        zombie.eatting = new AudioClip("zombie_eat", 5);
+        zombie.audcli = new AudioClip("zombie_run", 2);
+        zombie.positionUser = player.transform;
+        zombie._ManagerElevator = Add<ManagerElevator>("Elevator", 0, 7);
+        zombie._ManagerElevator.mDoor = Obj("ElevatorDoor", 0, 5).transform;
+    }
 }

@@ -121,4 +121,65 @@ public class GameTests
         Assert.Contains("scene video loaded", Play("pref KEY_ADMOB 0;wait 31;look Lamp;wait 10"));
         Assert.Equal(3, PlayerPrefs.GetInt("KEY_ADMOB"));
     }
+
+    // The floor scene
+
+    [Fact]
+    public void Picture_LookingGrowsTheBloodUntilTheFlashShowsTheGhostAndTheEnd()
+    {
+        Program.Start("Floor");
+        string seen = Play("wait 1;look Picture;send MangerControl canLook;wait 3;look Girlscout_T;wait 2;look Picture;wait 2.5");
+        Assert.True(GameObject.Find("Blood").transform.localScale.y > 1);
+        Assert.DoesNotContain("Ghost(Clone) made", seen);
+        seen = Play("wait 4");
+        Assert.Contains("Ghost(Clone) made at (-3.00, 0.00, 1.00)", seen);
+        Assert.Contains("Light1: colour (0.52, 0.00, 0.00, 1.00)", seen);
+        Assert.Contains("GhostMesh: MeshRenderer off", seen);
+        seen = Play("wait 6.5");
+        Assert.Contains("TO BE CONTINUED....", seen);
+        Assert.Contains("scene El_1 loaded", seen);
+    }
+
+    [Fact]
+    public void Zombie_OpensTheDoorRunsAtThePlayerAndKillsIt()
+    {
+        Program.Start("Floor");
+        Play("wait 9");
+        Assert.True(At("ElevatorDoor").x < -1.5f);
+        string seen = Play("wait 6");
+        foreach (string line in new[] { "Zombie_attack02", "Girlscout_T: animation ZombieRun", "Girlscout_T removed",
+            "sound die", "Girlscout_T: animation ZombieEat", "Player falls", "YOU DIE....", "SoundBg removed" })
+            Assert.Contains(line, seen);
+        Assert.Contains("scene El_1 loaded", seen);
+        Assert.Null(GameObject.Find("SoundBg"));
+    }
+
+    [Fact]
+    public void NextFloor_PleaseWaitThenChooseFloorLoadsItsSceneKeepingTheBackgroundSound()
+    {
+        Program.Start("Floor");
+        string seen = Play("wait 1;send MangerControl nextScene;wait 3");
+        Assert.Contains("Please wait....", seen);
+        Assert.Contains("scene El_1 loaded", seen);
+        Assert.NotNull(GameObject.Find("SoundBg"));
+    }
+
+    [Fact]
+    public void ForceStopAction_KeepsTheZombieStill()
+    {
+        Program.Start("Floor");
+        string seen = Play("wait 1;send Girlscout_T forceStopAction;wait 15");
+        Assert.DoesNotContain("Zombie_attack02", seen);
+        Assert.Equal(new Vector3(0, 0, 6), At("Girlscout_T"));
+    }
+
+    [Fact]
+    public void NextScene_HasNoEffectDuringTheFlash()
+    {
+        Program.Start("Floor");
+        string seen = Play("wait 1;look Picture;send MangerControl canLook;wait 6.5;send MangerControl nextScene;wait 10");
+        Assert.DoesNotContain("Please wait....", seen);
+        Assert.Contains("TO BE CONTINUED....", seen);
+        Assert.Contains("scene El_1 loaded", seen);
+    }
 }
