@@ -18,8 +18,7 @@ namespace UnityEngine
         internal static List<Routine> routines = new List<Routine>();
         internal static List<GameObject> toDestroy = new List<GameObject>();
         internal static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
-        internal static int frame;
-        public static int Frame => frame;
+        public static int Frame { get; private set; }
         internal static bool quiet;
 
         public static IEnumerable<T> FindAll<T>() where T : Component =>
@@ -34,16 +33,16 @@ namespace UnityEngine
         public static void Reset()
         {
             objects.Clear(); routines.Clear(); toDestroy.Clear(); touching.Clear();
-            frame = 0; Time.time = 0; PlayerPrefs.ints.Clear();
+            Frame = 0; Time.time = 0; PlayerPrefs.ints.Clear();
             SceneManagement.SceneManager.Reset();
             GvrHead.deviceRotation = Quaternion.identity;
         }
 
         public static void Step()
         {
-            frame++;
+            Frame++;
             Time.deltaTime = TimeStep;
-            Time.time = (float)(frame * (double)TimeStep);
+            Time.time = (float)(Frame * (double)TimeStep);
             List<MonoBehaviour> live;
             do
             {
@@ -54,9 +53,9 @@ namespace UnityEngine
             foreach (MonoBehaviour b in FindAll<MonoBehaviour>())
                 if (b.enabled && b.started && !b.gameObject.destroyed) b.Call("Update");
             foreach (Routine r in routines.ToList())
-                if (!r.owner.gameObject.destroyed && frame >= r.frame && Time.time >= r.until) r.Resume();
+                if (!r.owner.gameObject.destroyed && Frame >= r.frame && Time.time >= r.until) r.Resume();
             routines.RemoveAll(r => r.done || r.owner.gameObject.destroyed);
-            foreach (GameObject o in toDestroy.ToList()) o.Remove();
+            foreach (GameObject o in toDestroy) o.Remove();
             toDestroy.Clear();
             SceneManagement.SceneManager.EndOfFrame();
         }
@@ -73,7 +72,7 @@ namespace UnityEngine
         public void Resume()
         {
             if (!body.MoveNext()) { done = true; return; }
-            frame = Engine.frame + 1;
+            frame = Engine.Frame + 1;
             until = body.Current is WaitForSeconds w ? Time.time + w.seconds : 0;
         }
     }
