@@ -18,7 +18,9 @@ public class GUIUtils : MonoBehaviour {
     public static void showMessage(string message, float speedFade)
     {
         mInstance.mText.text = message;
-        mInstance.mText.color = new Color(mInstance.mText.color.r, mInstance.mText.color.g, mInstance.mText.color.b, 1);
+        Color c = mInstance.mText.color;
+        c.a = 1;
+        mInstance.mText.color = c;
         mInstance.mSpeedFade = speedFade;
     }
 
