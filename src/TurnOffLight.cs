@@ -91,6 +91,7 @@ public class TurnOffLight : MonoBehaviour {
 
 				if (Time.time - mRealTime > 6f) {
 					mRealTime = Time.time;
+					mMSoundBg.doDestroyManageSound ();
 					// Counts loads down from 3 and shows the video on the fourth: 2, 1, 0, then
 					// video and reset to 3.
 					int loadCount = PlayerPrefs.GetInt ("KEY_ADMOB", 3);

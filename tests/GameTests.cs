@@ -138,6 +138,7 @@ public class GameTests
         seen = Play("wait 6.5");
         Assert.Contains("TO BE CONTINUED....", seen);
         Assert.Contains("scene El_1 loaded", seen);
+        Assert.Null(GameObject.Find("SoundBg"));
     }
 
     [Fact]
