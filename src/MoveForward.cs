@@ -78,9 +78,9 @@ public class MoveForward : MonoBehaviour {
 
         transform.position = transform.position + transform.forward * Time.deltaTime * mSpeed;
 
-        // Once doeat sets the speed to zero, volume falls 0.05 per second, reaching zero after
-        // about 20 s.
-        if (mSpeed == 0)
+        // Once doeat plays the eating clip and sets the speed to zero, volume falls 0.05 per
+        // second, reaching zero after about 20 s.
+        if (mSpeed == 0 && GetComponent<AudioSource>().clip == eatting)
         {
             GetComponent<AudioSource>().volume = mvaluoe;
             mvaluoe -= 0.05f * Time.deltaTime;
