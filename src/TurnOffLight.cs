@@ -184,11 +184,10 @@ public class TurnOffLight : MonoBehaviour {
 	}
 
 	private void changeIndensityWhite() {
-		Color mRed = new Color (1, 1, 1, 1);
-		mLight_1.color = mRed;
-		mLight_2.color = mRed;
-		mLight_3.color = mRed; 
-		mLight_4.color = mRed; 
-		mLight_5.color = mRed;
+		mLight_1.color = Color.white;
+		mLight_2.color = Color.white;
+		mLight_3.color = Color.white; 
+		mLight_4.color = Color.white; 
+		mLight_5.color = Color.white;
 	}
 }

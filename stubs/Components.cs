@@ -11,7 +11,7 @@ namespace UnityEngine
     public class Light : Behaviour
     {
         public float intensity = 1;
-        private Color lightColor = new Color(1, 1, 1, 1);
+        private Color lightColor = Color.white;
 
         public Color color
         {

@@ -163,6 +163,7 @@ namespace UnityEngine
         public Color(float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
 
         public static Color red => new Color(1, 0, 0, 1);
+        public static Color white => new Color(1, 1, 1, 1);
 
         public override string ToString() => $"({r:0.00}, {g:0.00}, {b:0.00}, {a:0.00})";
     }

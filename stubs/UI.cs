@@ -5,7 +5,7 @@ namespace UnityEngine.UI
     public class Text : Behaviour
     {
         private string shown = "";
-        public Color color = new Color(1, 1, 1, 1);
+        public Color color = Color.white;
 
         public string text
         {
