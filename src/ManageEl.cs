@@ -58,17 +58,17 @@ public class ManageEl : MonoBehaviour {
 
                     // Countdown with default 3: three loads of El_1, then the video scene, then it
                     // resets to 3.
-                    int a = PlayerPrefs.GetInt("KEY_ADMOB", 3);
+                    int loadCount = PlayerPrefs.GetInt("KEY_ADMOB", 3);
 
-                    if (a == 0)
+                    if (loadCount == 0)
                     {
                         PlayerPrefs.SetInt("KEY_ADMOB", 3);
                         UnityEngine.SceneManagement.SceneManager.LoadScene("video") ;
                     }
                     else
                     {
-                        a--;
-                        PlayerPrefs.SetInt("KEY_ADMOB", a);
+                        loadCount--;
+                        PlayerPrefs.SetInt("KEY_ADMOB", loadCount);
                         UnityEngine.SceneManagement.SceneManager.LoadScene("El_1") ;
                     }
 
