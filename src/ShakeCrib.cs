@@ -16,7 +16,7 @@ public class ShakeCrib : MonoBehaviour
     private Quaternion mRCrib;
 
     private Vector3 mDirectUpCribToy;
-    private Vector3 mDirectForwardCribToy;
+    private Vector3 mDirectRightCribToy;
     private Quaternion mRCribToy;
 
     private bool rotateLeft = true;
@@ -49,8 +49,7 @@ public class ShakeCrib : MonoBehaviour
 
         mRCribToy = mCribToy.rotation;
         mDirectUpCribToy = mCribToy.up;
-        // Stores the toy's right axis, though the field name says forward.
-        mDirectForwardCribToy = mCribToy.right;
+        mDirectRightCribToy = mCribToy.right;
     }
 
     public IEnumerator momReadyAppear()
