@@ -13,7 +13,7 @@ public class MoveForward : MonoBehaviour {
     private bool stopAction;
     public ManagerElevator _ManagerElevator; 
 
-    private float mvaluoe = 1f;
+    private float mVolume = 1f;
 
     // Use this for initialization
     void Start() {
@@ -82,8 +82,8 @@ public class MoveForward : MonoBehaviour {
         // second, reaching zero after about 20 s.
         if (mSpeed == 0 && GetComponent<AudioSource>().clip == eatting)
         {
-            GetComponent<AudioSource>().volume = mvaluoe;
-            mvaluoe -= 0.05f * Time.deltaTime;
+            GetComponent<AudioSource>().volume = mVolume;
+            mVolume -= 0.05f * Time.deltaTime;
         }
     }
 }
